@@ -200,11 +200,11 @@ public class AdvertisementManager : MonoBehaviour
 			Debug.Log("showads:IMobile");
 			break;
 		case 3:    //NetworkLibrary		admob是最特別的
-			AdMobAndroid.createBanner(AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM);
+			AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, AdMobAdPlacement.BOTTOM);
 			Debug.Log("showads:Admob");
 			break;
 		case 4:    //adwirl	
-			AdMobAndroid.createBanner(AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM);
+			AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, AdMobAdPlacement.BOTTOM);
 			Debug.Log("showads:adwirl");
 			break;
 		case 5:     //wingit
@@ -216,7 +216,7 @@ public class AdvertisementManager : MonoBehaviour
 			Debug.Log("showads:Amoad");
 			break;
 		case 7:    //mediation NetworkLibrary
-			AdMobAndroid.createBanner(AdMobAndroidAd.BANNER, AdMobAdPlacement.BOTTOM);
+			AdMobAndroid.createBanner(AdMobAndroidAd.phone320x50, AdMobAdPlacement.BOTTOM);
 			Debug.Log("showads:AdmobMediation");
 			break;
 		case 8:    //smartmad

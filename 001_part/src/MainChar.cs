@@ -220,7 +220,7 @@ public class MainChar : MyGameObject
 	/// distance, so the part, the percentage and the position must be reset before that call.
 	/// </summary>
 	public void startGame() {
-		myCurrWorldPart = myGame.myWorldPartManager.myItemArray[0];
+		myCurrWorldPart = (WorldPart)myGame.myWorldPartManager.myItemArray[0];
 		myCurrWorldPartPercentage = 0;
 		myCurrLineOffset = 0;
 		myCurrPosInLine = new Vector3(0,0,0);

@@ -1,0 +1,9 @@
+// Stand-in for the Unity engine (UnityEngine.RaycastHit).
+namespace UnityEngine
+{
+	public struct RaycastHit
+	{
+		public Collider collider;
+		public float distance;
+	}
+}
