@@ -66,12 +66,20 @@ public class Player
 		}
 	}
 
+	/// <summary>
+	/// Moves, presses or lifts the finger for a frame; after a lift, one more frame shows what the
+	/// release did.
+	/// </summary>
 	void mouse(float x, float y, bool pressed)
 	{
 		myMouseX = x;
 		myMouseY = y;
 		Input.setMouse(x, Screen.height - y, pressed);
 		Engine.frame();
+		if (!pressed)
+		{
+			Engine.frame();
+		}
 	}
 
 	/// <summary>

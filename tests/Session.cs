@@ -81,6 +81,21 @@ public class Session : AssemblyLoadContext
 	}
 
 	/// <summary>
+	/// A data folder holding a saved profile: PlayerPrefs keys and their values.
+	/// </summary>
+	public static string savedProfile(params object[] keysAndValues)
+	{
+		string data = newData();
+		string lines = string.Empty;
+		for (int i = 0; i < keysAndValues.Length; i += 2)
+		{
+			lines += keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n";
+		}
+		File.WriteAllText(Path.Combine(data, "PlayerPrefs.txt"), lines);
+		return data;
+	}
+
+	/// <summary>
 	/// Starts the game from scene 0 on the player and runs its first second. Ads come from the
 	/// ad-config stand-in (reply: a file of stubs/adconfig, or any path); without, the request
 	/// fails as it would offline.
@@ -120,5 +135,43 @@ public class Session : AssemblyLoadContext
 	public static string screen()
 	{
 		return string.Join("\n", GUI.SCREEN);
+	}
+}
+
+/// <summary>
+/// A runner who plays a day: holds the sprint button while stamina lasts and, when an obstacle's
+/// hint shows, lifts the finger and makes the gesture it asks for.
+/// </summary>
+public class Runner
+{
+	public static string[] GESTURES = { null, "click 320 300", "swipe 320 500 320 300", "swipe 400 400 200 400", "swipe 200 400 400 400", "swipe 320 300 320 500" };
+
+	public static void playDay(bool gestures, bool sprint, float maxSeconds = 300)
+	{
+		Game g = Session.game;
+		bool holding = false;
+		for (float t = 0; t < maxSeconds && (g.myGameState == Game.STATE_PLAY || g.myPauseFlag); t += 0.05f)
+		{
+			Item armed = g.myObstacleTrigger;
+			if (gestures && armed != null && !g.myMainChar.myPlayTriggerAnimFlag)
+			{
+				if (holding)
+				{
+					Session.play("release");
+					holding = false;
+				}
+				Session.play(GESTURES[ObstacleManager.OBSTACLE_RES[armed.myID - 1].myAnimTriggerID]);
+			}
+			else if (sprint && !holding && armed == null && g.myStamina >= 30)
+			{
+				Session.play("hold 60 796");
+				holding = true;
+			}
+			Session.PLAYER.run(0.05f);
+		}
+		if (holding)
+		{
+			Session.play("release");
+		}
 	}
 }

@@ -36,9 +36,8 @@ public class UITutorial : MyGameObject
 	{
 		base.Start();
 		
-		// Starts hidden; the title menu turns it on, and close or next on the last page turns it
-		// off.
-		enabled = false;
+		// Game.initLevel hides it before it starts, so this runs when the title menu or the pause
+		// menu first turns it on; close or next on the last page turns it off.
 		
 		myBackground = new UIBG9();
 		myBackground.init(myGame.myUIInterface.imageBlue);

@@ -7,6 +7,12 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
+		public override string name
+		{
+			get { return gameObject.name; }
+			set { gameObject.name = value; }
+		}
+
 		public Component GetComponent(string type)
 		{
 			return gameObject.GetComponent(type);

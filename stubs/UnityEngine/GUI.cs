@@ -60,11 +60,21 @@ namespace UnityEngine
 			return new Rect(r.x + clip.x + t.x, r.y + clip.y + t.y, r.width, r.height);
 		}
 
+		/// <summary>
+		/// Keeps the part that shows inside the group; false when none does.
+		/// </summary>
 		static bool record(string kind, string text, Rect screen)
 		{
-			if (CLIPS.Count > 0 && !screen.Overlaps(CLIPS[CLIPS.Count - 1]))
+			if (CLIPS.Count > 0)
 			{
-				return false;
+				Rect clip = CLIPS[CLIPS.Count - 1];
+				if (!screen.Overlaps(clip))
+				{
+					return false;
+				}
+				float x = Mathf.Max(screen.x, clip.x);
+				float y = Mathf.Max(screen.y, clip.y);
+				screen = new Rect(x, y, Mathf.Min(screen.xMax, clip.xMax) - x, Mathf.Min(screen.yMax, clip.yMax) - y);
 			}
 			SCREEN.Add(new Entry { kind = kind, text = text ?? string.Empty, rect = screen, alpha = color.a });
 			return true;

@@ -6,7 +6,7 @@ namespace UnityEngine
 	{
 		internal bool myDestroyed;
 
-		public string name { get; set; }
+		public virtual string name { get; set; }
 
 		public static implicit operator bool(Object o)
 		{

@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine.WWW): real http(s) and file:// requests. The setting
 // UNITY_WWW_URL_MAP holds "prefix=replacement" pairs, separated by spaces, that rewrite a URL
-// before it is fetched, so an address the game names can point at this machine.
+// before it is fetched, so an address the game names can point at this machine. A downloaded
+// texture is named after the URL's file name.
 using System;
 using System.Collections;
 using System.IO;
@@ -16,6 +17,7 @@ namespace UnityEngine
 
 		Task<byte[]> myRequest;
 		byte[] myBytes;
+		string myName;
 
 		public string error { get; private set; }
 
@@ -26,6 +28,7 @@ namespace UnityEngine
 		public WWW(string url, byte[] postData, Hashtable headers)
 		{
 			string target = map(url);
+			myName = url.Substring(url.LastIndexOf('/') + 1);
 			if (target.StartsWith("file://"))
 			{
 				read(() => File.ReadAllBytes(new Uri(target).LocalPath));
@@ -96,7 +99,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				Texture2D t = new Texture2D(0, 0);
+				Texture2D t = new Texture2D(0, 0) { name = myName };
 				t.LoadImage(bytes);
 				return t;
 			}
