@@ -27,9 +27,9 @@ public class EndOfDayTest
 		loseTheDay(game);
 		Assert.Equal(Game.MENU_STATE_GAMEOVER_MENU, game.myMenuState);
 		string screen = Session.screen();
-		Assert.Contains("label Coins collected ", screen);
-		Assert.Contains("label " + game.myCoinsCollectedToday + " ", screen);
-		Assert.Contains("label Continue for ", screen);
+		Assert.Contains(Session.label(LocalizationManager.COIN_COLLECTED_EN), screen);
+		Assert.Contains(Session.label(game.myCoinsCollectedToday.ToString()), screen);
+		Assert.Contains(Session.label(LocalizationManager.CONTINUE_FOR_EN), screen);
 
 		Session.play("click 319 601");
 		Assert.Equal(Game.STATE_PLAY, game.myGameState);
@@ -38,7 +38,7 @@ public class EndOfDayTest
 		loseTheDay(game);
 		Session.play("click 319 601");
 		Assert.Equal(Game.STATE_GAMEOVER, game.myGameState);
-		Assert.Contains("label Not enough notes! \\nBuy some at the bank?", Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.NOT_ENOUGH_NOTES_EN), Session.screen());
 		Session.play("click btnBank");
 		Assert.Equal(Game.MENU_STATE_BANK_MENU, game.myMenuState);
 		Session.play("click BtnHome");
@@ -64,9 +64,9 @@ public class EndOfDayTest
 		Assert.Equal(Game.STATE_DAY_CLEAR, game.myGameState);
 		string screen = Session.screen();
 		Assert.Contains("texture imageSuccess ", screen);
-		Assert.Contains("label Day end bonus ", screen);
-		Assert.Contains("label 100 ", screen);
-		Assert.Contains("label " + LocalizationManager.ACHIEVEMENT_TEXT[0] + " ", screen);
+		Assert.Contains(Session.label(LocalizationManager.END_DAY_BONUS_EN), screen);
+		Assert.Contains(Session.label("100"), screen);
+		Assert.Contains(Session.label(LocalizationManager.ACHIEVEMENT_TEXT[0]), screen);
 		Assert.True(game.myUser.myNewAchievement[0]);
 
 		// A new profile has no coins: what is saved is today's coins and the day bonus.

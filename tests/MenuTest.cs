@@ -13,7 +13,7 @@ public class MenuTest
 		for (int i = 0; i < screens.GetLength(0); i++)
 		{
 			Session.play("click " + screens[i, 0]);
-			Assert.Contains("label " + screens[i, 1] + " ", Session.screen());
+			Assert.Contains(Session.label(screens[i, 1]), Session.screen());
 			Session.play("click BtnHome");
 			Assert.Equal(Game.MENU_STATE_ROOM_START_MENU, game.myMenuState);
 		}
@@ -42,15 +42,15 @@ public class MenuTest
 		if (Session.isolate()) return;
 		Session.start();
 		Session.play("click btnSetting", "wait 1", "click btnTutorialMainMenu");
-		Assert.Contains("label " + LocalizationManager.TUTORIAL_TEXT[0], Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.TUTORIAL_TEXT[0]), Session.screen());
 		Assert.DoesNotContain("btnBack", Session.screen());
 		Session.play("click btnNext", "click btnNext", "click btnBack");
-		Assert.Contains("label " + LocalizationManager.TUTORIAL_TEXT[1], Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.TUTORIAL_TEXT[1]), Session.screen());
 		for (int page = 3; page <= 9; page++)
 		{
 			Session.play("click btnNext");
 		}
-		Assert.Contains("label " + LocalizationManager.TUTORIAL_TEXT[8], Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.TUTORIAL_TEXT[8]), Session.screen());
 		Session.play("click btnNext");
 		Assert.False(Session.game.myUIInterface.myUITutorial.enabled);
 		Assert.Contains("button btnStart ", Session.screen());

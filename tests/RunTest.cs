@@ -21,7 +21,7 @@ public class RunTest
 		Game game = Session.game;
 		Session.play("click btnStart");
 		Assert.True(game.myPauseFlag);
-		Assert.Contains("label " + LocalizationManager.TIP_TEXT[game.myUser.myTipNo - 1], Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.TIP_TEXT[game.myUser.myTipNo - 1]), Session.screen());
 		Session.play("click BtnClose", "wait 0.5");
 		Assert.Contains("texture imageDay ", Session.screen());
 		Session.play("wait 1.2");

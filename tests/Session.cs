@@ -130,6 +130,14 @@ public class Session : AssemblyLoadContext
 	}
 
 	/// <summary>
+	/// How the screen list shows a label of that text.
+	/// </summary>
+	public static string label(string text)
+	{
+		return "label " + text.Replace("\n", "\\n") + " ";
+	}
+
+	/// <summary>
 	/// What the last frame drew, one entry a line.
 	/// </summary>
 	public static string screen()

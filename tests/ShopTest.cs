@@ -10,14 +10,14 @@ public class ShopTest
 		Session.start(Session.savedProfile("KEY_ACHIEVEMENT0", 1, "KEY_ACHIEVEMENT_PARA0", 1));
 		Game game = Session.game;
 		Session.play("click btnAchievement");
-		Assert.Contains("label " + LocalizationManager.ACHIEVEMENT_TEXT[0] + " ", Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.ACHIEVEMENT_TEXT[0]), Session.screen());
 		Assert.Contains("button btnReward ", Session.screen());
 
 		Session.play("click 319 329");
-		Assert.Contains("label " + LocalizationManager.ACHIEVEMENT_DESC_TEXT[1] + " ", Session.screen());
-		Assert.Contains("label 0/5 ", Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.ACHIEVEMENT_DESC_TEXT[1]), Session.screen());
+		Assert.Contains(Session.label("0/5"), Session.screen());
 		Session.play("click 319 329");
-		Assert.DoesNotContain("label 0/5 ", Session.screen());
+		Assert.DoesNotContain(Session.label("0/5"), Session.screen());
 
 		Session.play("click btnReward");
 		Assert.Equal(100, game.myUser.myCoin);
@@ -46,9 +46,9 @@ public class ShopTest
 
 		Session.play("click 319 476", "click 216 617");
 		Assert.Equal(0, game.myUser.myUnlockedCostumes[2]);
-		Assert.Contains("label " + LocalizationManager.NOT_ENOUGH_COINS_EN.Replace("\n", "\\n"), Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.NOT_ENOUGH_COINS_EN), Session.screen());
 		Session.play("click BtnClose", "click 425 617");
-		Assert.Contains("label Not enough notes! \\nBuy some at the bank?", Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.NOT_ENOUGH_NOTES_EN), Session.screen());
 		Session.play("click btnBank");
 		Assert.Equal(Game.MENU_STATE_BANK_MENU, game.myMenuState);
 	}
@@ -69,7 +69,7 @@ public class ShopTest
 		Assert.Equal(0, game.myUser.myGameNote);
 		Session.play("click 319 406", "click 425 387");
 		Assert.Equal(1, game.myUser.myEnduranceLevel);
-		Assert.Contains("label Not enough notes! \\nBuy some at the bank?", Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.NOT_ENOUGH_NOTES_EN), Session.screen());
 		Session.play("click BtnClose", "click BtnClose");
 
 		// Scrolls the list to its end, where the moves are.
@@ -80,7 +80,7 @@ public class ShopTest
 		Assert.Equal(1, PlayerPrefs.GetInt("KEY_ANIM6"));
 		Session.play("click 319 580", "click 216 387");
 		Assert.Equal(0, game.myUser.myUnlockedAnim[7]);
-		Assert.Contains("label " + LocalizationManager.NOT_ENOUGH_COINS_EN.Replace("\n", "\\n"), Session.screen());
+		Assert.Contains(Session.label(LocalizationManager.NOT_ENOUGH_COINS_EN), Session.screen());
 	}
 
 	[Fact]
