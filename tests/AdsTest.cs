@@ -32,4 +32,63 @@ public class AdsTest
 		Assert.Contains("OpenURL http://ads.example/house", Session.OUT.ToString());
 		Assert.DoesNotContain("texture house.png", Session.screen());
 	}
+
+	static string reply(string xml)
+	{
+		string file = Path.Combine(Session.newData(), "reply.xml");
+		File.WriteAllText(file, xml);
+		return file;
+	}
+
+	static byte[] image(string folder, string name)
+	{
+		return File.ReadAllBytes(Path.Combine(folder, name));
+	}
+
+	[Fact]
+	public void HouseAdsFallBackToTheNextBlockWithAnImageAndIconsArePacked()
+	{
+		if (Session.isolate()) return;
+		Session.start(reply: reply("<HOUSEAD><LINK_URL>ads.example/first</LINK_URL></HOUSEAD>"
+			+ "<HOUSEAD2><FREQUENCY>5</FREQUENCY></HOUSEAD2>"
+			+ "<HOUSEAD3><IMG_URL>ads.example/icon2.png</IMG_URL><LINK_URL>ads.example/third</LINK_URL></HOUSEAD3>"
+			+ "<ICONAD><LINK1_URL>ads.example/one</LINK1_URL><IMG2_URL>ads.example/icon1.png</IMG2_URL><LINK2_URL>ads.example/two</LINK2_URL>"
+			+ "<IMG5_URL>ads.example/icon2.png</IMG5_URL></ICONAD>"));
+		string ads = Path.Combine(Application.persistentDataPath, "ads");
+		string stub = Path.Combine(Session.ROOT, "stubs", "adconfig");
+		Assert.Equal("ads.example/third", PlayerPrefs.GetString("ADS_HOUSE_ADS_LINK"));
+		Assert.Equal(image(stub, "icon2.png"), image(ads, "houseAd.png"));
+		Assert.Equal("ads.example/two", PlayerPrefs.GetString("ADS_ICON_ADS_LINK_0"));
+		Assert.Equal(image(stub, "icon1.png"), image(ads, "iconAd0.png"));
+		Assert.Equal(image(stub, "icon2.png"), image(ads, "iconAd1.png"));
+		Assert.False(File.Exists(Path.Combine(ads, "iconAd2.png")));
+		Assert.Empty(AdBanners.SHOWN);
+	}
+
+	[Fact]
+	public void ANetworkWithoutARatioStopsTheRestOfTheReply()
+	{
+		if (Session.isolate()) return;
+		Session.start(reply: reply("<USERID>7</USERID><NEND><APIKEY>k</APIKEY><SPOTID>s</SPOTID></NEND>"
+			+ "<ADMOB><PUBLISHERID>p</PUBLISHERID><RATIO>60</RATIO></ADMOB>"
+			+ "<HOUSEAD><IMG_URL>ads.example/house.png</IMG_URL></HOUSEAD>"));
+		Session.play("wait 1");
+		Assert.Equal("7", PlayerPrefs.GetString("KEY_SPALS_ID"));
+		Assert.IsType<System.ArgumentNullException>(Assert.Single(Engine.ERRORS));
+		Assert.DoesNotContain("admob: init", Session.OUT.ToString());
+		Assert.Empty(AdBanners.SHOWN);
+		Assert.False(File.Exists(Path.Combine(Application.persistentDataPath, "ads", "houseAd.png")));
+	}
+
+	[Fact]
+	public void TheHouseAdsCloseButtonClosesItWithoutOpeningIt()
+	{
+		if (Session.isolate()) return;
+		Session.start();
+		Session.play("click btnStart", "click BtnClose", "click btnPause", "click BtnHome", "wait 1", "click btnHouseAdsClose");
+		Assert.DoesNotContain("texture house.png", Session.screen());
+		Assert.DoesNotContain("OpenURL http://ads.example/house", Session.OUT.ToString());
+		Session.play("click btnStart");
+		Assert.Equal(Game.STATE_PLAY, Session.game.myGameState);
+	}
 }
