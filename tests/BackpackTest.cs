@@ -21,6 +21,6 @@ public class BackpackTest
 		game.useBackPackItem(0);
 		Assert.Equal(60, game.myHP);
 		Assert.Equal(0, user.myInventory[ItemManager.ITEM_MUFFIN - 1]);
-		Assert.False(game.canUseBackPackItem(0));
+		Assert.Equal(0, game.myBackPackItemID[0]);
 	}
 }

@@ -103,21 +103,24 @@ public class RunTest
 		Session.start();
 		Game game = Session.game;
 		Session.play("click btnStart", "click BtnClose", "wait 3.6");
+		// No moves, so no combo pays coins; the invincible effect keeps hits from hurting.
+		game.myEffectTypeID = 10;
+		game.myEffectDuration = 1000;
 		game.myHP = 20;
-		int coins = game.myUser.myCoin;
 		float healed = 0;
 		for (int i = 0; i < 60 * 60 && game.myGameState == Game.STATE_PLAY; i++)
 		{
 			float hp = game.myHP;
 			int drinks = oneShots(clip(SoundManager.TYPE_GET_ITEM_HP));
-			Runner.playDay(true, false, 1 / 60f);
+			Session.PLAYER.run(1 / 60f);
 			if (oneShots(clip(SoundManager.TYPE_GET_ITEM_HP)) > drinks)
 			{
 				healed += game.myHP - hp;
 			}
 		}
-		Assert.True(game.myUser.myCoin > coins);
 		Assert.True(oneShots(clip(SoundManager.TYPE_GET_ITEM_COINS)) > 0);
+		Assert.True(game.myCoinsCollectedToday > 0);
+		Assert.Equal(game.myCoinsCollectedToday, game.myUser.myCoin);
 		Assert.True(oneShots(clip(SoundManager.TYPE_GET_ITEM_SP)) > 0);
 		Assert.True(healed >= 10);
 		int drunk = 0;
