@@ -57,9 +57,7 @@ public class EndOfDayTest
 	public void DayClearPaysTheDayBonusAndNextStartsALongerFasterDay()
 	{
 		if (Session.isolate()) return;
-		Session.start();
-		Game game = Session.game;
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
+		Game game = Session.playing();
 		Runner.playDay(true, true);
 		Assert.Equal(Game.STATE_DAY_CLEAR, game.myGameState);
 		string screen = Session.screen();

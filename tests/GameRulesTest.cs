@@ -3,21 +3,11 @@ using Xunit;
 
 public class GameRulesTest
 {
-	/// <summary>
-	/// A new profile's day 1, past its tip and countdown.
-	/// </summary>
-	static Game playing()
-	{
-		Session.start();
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
-		return Session.game;
-	}
-
 	[Fact]
 	public void HealthAndStaminaAreClampedAndEachItemTypeTakesEffect()
 	{
 		if (Session.isolate()) return;
-		Game game = playing();
+		Game game = Session.playing();
 		Assert.False(game.changeHP(50));
 		Assert.Equal(100, game.myHP);
 		game.startSprint();
@@ -63,7 +53,7 @@ public class GameRulesTest
 	public void TheBackpackRefusesUselessDrinksAndAContinueUsesOnlyTheFirstFullRecoverSlot()
 	{
 		if (Session.isolate()) return;
-		Game game = playing();
+		Game game = Session.playing();
 		User user = game.myUser;
 		Assert.False(game.canUseBackPackItem(0));
 		game.setBackPackItem(0, ItemManager.ITEM_MINERAL_WATER);
@@ -93,7 +83,7 @@ public class GameRulesTest
 	public void TheBusIsSizedToTheDayStartsFurtherAheadEachDayAndStopsAtItsStops()
 	{
 		if (Session.isolate()) return;
-		Game game = playing();
+		Game game = Session.playing();
 		MainBus bus = game.myMainBus;
 		Assert.Equal(8.232f, bus.myBusMaxSpeed, 3);
 
@@ -124,7 +114,7 @@ public class GameRulesTest
 	public void FallingTooFarBehindTheBusEndsTheDay()
 	{
 		if (Session.isolate()) return;
-		Game game = playing();
+		Game game = Session.playing();
 		game.myMoveSpeed = 0;
 		for (int i = 0; i < 60 * 30 && game.myGameState == Game.STATE_PLAY; i++)
 		{

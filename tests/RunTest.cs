@@ -49,9 +49,7 @@ public class RunTest
 	public void AMatchedGestureMovesOverTheObstacleCountsTheComboAndPaysItsReward()
 	{
 		if (Session.isolate()) return;
-		Session.start();
-		Game game = Session.game;
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
+		Game game = Session.playing();
 		Runner.playDay(true, false, 25);
 		Assert.True(game.myComboCount >= 2);
 		Assert.Equal(100, game.myHP);
@@ -67,9 +65,7 @@ public class RunTest
 	public void WithoutAGestureTheBodyHitsKicksFlyPushersShoveAndPedestriansFall()
 	{
 		if (Session.isolate()) return;
-		Session.start(seed: 8);
-		Game game = Session.game;
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
+		Game game = Session.playing(seed: 8);
 		bool hit = false, kicked = false, pushed = false, walked = false, fell = false, vehicle = false;
 		for (int i = 0; i < 30 * 20; i++)
 		{
@@ -100,9 +96,7 @@ public class RunTest
 	public void PickupsAddCoinsHealthAndStaminaWithTheirSoundsAndAchievements()
 	{
 		if (Session.isolate()) return;
-		Session.start();
-		Game game = Session.game;
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
+		Game game = Session.playing();
 		// No moves, so no combo pays coins; the invincible effect keeps hits from hurting.
 		game.myEffectTypeID = 10;
 		game.myEffectDuration = 1000;

@@ -119,6 +119,16 @@ public class Session : AssemblyLoadContext
 	public static Game game { get { return PLAYER.game; } }
 
 	/// <summary>
+	/// Starts day 1 from the title and plays past the tip and the countdown.
+	/// </summary>
+	public static Game playing(string data = null, int seed = 7)
+	{
+		start(data, seed: seed);
+		play("click btnStart", "click BtnClose", "wait 3.6");
+		return game;
+	}
+
+	/// <summary>
 	/// Plays typed commands, one a line, as a user types them.
 	/// </summary>
 	public static void play(params string[] commands)

@@ -137,9 +137,7 @@ public class WorldRulesTest
 	public void OnlyASwipeOfTheArmedDirectionOrATapArmsTheMoveAndLockedMovesAreNotPicked()
 	{
 		if (Session.isolate()) return;
-		Session.start();
-		Session.play("click btnStart", "click BtnClose", "wait 3.6");
-		Game game = Session.game;
+		Game game = Session.playing();
 		// The runner stands still in the first part, which has no obstacles of its own.
 		game.myMoveSpeed = 0;
 		Session.play("wait 1");

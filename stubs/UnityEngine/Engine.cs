@@ -308,13 +308,15 @@ namespace UnityEngine
 		internal static void triggers()
 		{
 			List<Collider> active = COLLIDERS.FindAll(c => !c.myDestroyed && c.gameObject.activeInHierarchy);
+			List<GameObject> done = new List<GameObject>();
 			foreach (MonoBehaviour b in BEHAVIOURS.ToArray())
 			{
 				GameObject g = b.gameObject;
-				if (!g.activeInHierarchy || !(b.has("OnTriggerEnter") || b.has("OnTriggerExit")))
+				if (done.Contains(g) || !g.activeInHierarchy || !(b.has("OnTriggerEnter") || b.has("OnTriggerExit")))
 				{
 					continue;
 				}
+				done.Add(g);
 				List<Collider> own = active.FindAll(c => c.gameObject == g);
 				List<Collider> now = active.FindAll(c => c.gameObject != g && own.Exists(o => o.overlaps(c)));
 				List<Collider> before;
@@ -323,18 +325,15 @@ namespace UnityEngine
 					before = new List<Collider>();
 				}
 				TOUCHING[g] = now;
-				foreach (Collider c in now)
+				foreach (MonoBehaviour receiver in g.myComponents.FindAll(c => c is MonoBehaviour).ConvertAll(c => (MonoBehaviour)c))
 				{
-					if (!before.Contains(c))
+					foreach (Collider c in now.FindAll(c => !before.Contains(c)))
 					{
-						b.call("OnTriggerEnter", c);
+						receiver.call("OnTriggerEnter", c);
 					}
-				}
-				foreach (Collider c in before)
-				{
-					if (!now.Contains(c) && active.Contains(c))
+					foreach (Collider c in before.FindAll(c => !now.Contains(c) && active.Contains(c)))
 					{
-						b.call("OnTriggerExit", c);
+						receiver.call("OnTriggerExit", c);
 					}
 				}
 			}

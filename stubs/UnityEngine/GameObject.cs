@@ -27,7 +27,6 @@ namespace UnityEngine
 		{
 			name = prefab.myName;
 			myPrefab = prefab;
-			myDestroyed = false;
 		}
 
 		public bool activeSelf { get { return myActive; } }
