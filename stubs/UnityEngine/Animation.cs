@@ -23,8 +23,6 @@ namespace UnityEngine
 			}
 		}
 
-		public bool isPlaying { get { return myPlaying != null; } }
-
 		public bool IsPlaying(string name) { return myPlaying == name; }
 
 		public bool Play(string name)
