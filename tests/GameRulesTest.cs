@@ -50,6 +50,18 @@ public class GameRulesTest
 	}
 
 	[Fact]
+	public void ASprintHeldForTwoSecondsCountsItsWholeDistanceTowardTheSprintAchievement()
+	{
+		if (Session.isolate()) return;
+		Game game = Session.playing();
+		int start = game.myMainChar.getTotalDistanceMoved();
+		Session.play("hold 60 796", "wait 2", "release");
+		int sprinted = game.myMainChar.getTotalDistanceMoved() - start;
+		Assert.InRange(sprinted, 20, 28);
+		Assert.InRange(game.myUser.myAchievementPara[39], sprinted - 1, sprinted);
+	}
+
+	[Fact]
 	public void TheBackpackRefusesUselessDrinksAndAContinueUsesOnlyTheFirstFullRecoverSlot()
 	{
 		if (Session.isolate()) return;

@@ -730,9 +730,12 @@ public class Game : MonoBehaviour {
 	{
 		if (myStamina >= GlobalRes.SPRINT_MIN_STAMINA)
 		{
-			mySprintSpeedModifier = GlobalRes.SPRINT_SPEED_MODIFIER;
+			if (! isSprinting())
+			{
+				mySprintStartDistance = myMainChar.getTotalDistanceMoved();
+			}
 			
-			mySprintStartDistance = myMainChar.getTotalDistanceMoved();
+			mySprintSpeedModifier = GlobalRes.SPRINT_SPEED_MODIFIER;
 		}	
 	}
 	
