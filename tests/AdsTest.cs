@@ -81,6 +81,17 @@ public class AdsTest
 	}
 
 	[Fact]
+	public void AHouseAdWaitsTheFrequencyOfTheReplyAfterTheLastOne()
+	{
+		if (Session.isolate()) return;
+		// The reply's FREQUENCY is 60 minutes; the last house ad showed a minute ago.
+		Session.start(Session.savedProfile("KEY_LAST_HOUSE_ADS_TIME", System.DateTime.Now.AddMinutes(-1).Ticks));
+		Session.play("click btnStart", "click BtnClose", "click btnPause", "click BtnHome", "wait 1");
+		Assert.Contains("button btnStart ", Session.screen());
+		Assert.DoesNotContain("texture house.png", Session.screen());
+	}
+
+	[Fact]
 	public void TheHouseAdsCloseButtonClosesItWithoutOpeningIt()
 	{
 		if (Session.isolate()) return;

@@ -62,6 +62,21 @@ public class RunTest
 	}
 
 	[Fact]
+	public void ASecondComboWhileTheFirstShowsPaysEachComboItsOwnReward()
+	{
+		if (Session.isolate()) return;
+		Game game = Session.playing();
+		// She stands still, so no pickup adds coins.
+		game.myMoveSpeed = 0;
+		int coins = game.myCoinsCollectedToday;
+		game.myUIInterface.myUIMainGame.showCombo(1, 10);
+		Session.play("wait 0.5");
+		game.myUIInterface.myUIMainGame.showCombo(2, 20);
+		Session.play("wait 3");
+		Assert.Equal(10 + 25, game.myCoinsCollectedToday - coins);
+	}
+
+	[Fact]
 	public void WithoutAGestureTheBodyHitsKicksFlyPushersShoveAndPedestriansFall()
 	{
 		if (Session.isolate()) return;

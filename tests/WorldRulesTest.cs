@@ -131,6 +131,12 @@ public class WorldRulesTest
 		Assert.Equal("Diffuse", again.myGameObject.renderer.material.shader.name);
 		Assert.False(again.myCollided || again.myFadeFlag);
 		Assert.Equal(new Vector3(5, 0, 5), again.myGameObject.transform.position);
+
+		// A part that takes all its obstacles at once skips the bin its empty pool can't give.
+		WorldPart cross = (WorldPart)Session.game.myWorldPartManager.addWorldPart(0, new Vector3(0, 0, 100), 180);
+		cross.addObstacleToPart(-2);
+		Assert.Equal(17, obstacles.myItemArray[obstacles.myItemCount - 1].myID);
+		Assert.Equal(-1, cross.myCurrAddingObstacle);
 	}
 
 	[Fact]

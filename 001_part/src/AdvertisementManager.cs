@@ -259,8 +259,8 @@ public class AdvertisementManager : MonoBehaviour
 		if (myShowHouseAds) return;
 		// check the last ads show is reach the time limited
 		System.DateTime timecheck = new System.DateTime(myLastShowHouseAdsTime.Ticks);
-		// 0.1 minutes means at least 6 seconds between house ads.
-		timecheck=timecheck.AddMinutes(0.1f);				//1  change to 0.1 testing
+		// myHouseFreq is the gap in minutes: the reply's FREQUENCY, or 2 hours by default.
+		timecheck=timecheck.AddMinutes(myHouseFreq);
 		if (System.DateTime.Now < timecheck) return;
 		
 		myShowHouseAds = true;
@@ -398,6 +398,8 @@ public class AdvertisementManager : MonoBehaviour
 			//	if image already done load, set it to texture
 			if(image.isDone)
 			{
+				// A failed download keeps the cached image and leaves the house ad unloaded.
+				if (image.error != null) yield break;
 				myHouseImage = new Texture2D(image.texture.width, image.texture.height, TextureFormat.ARGB32, false);
 				image.LoadImageIntoTexture(myHouseImage);
 				myHouseImage = (Texture2D)image.texture;
@@ -566,10 +568,14 @@ public class AdvertisementManager : MonoBehaviour
 			// at most that often.
 			if (myChangeIconAd && (myTotalIcon > 0))
 			{
-				myIconAdNo = Random.Range(0, myTotalIcon);
-				// If the chosen slot has no image, the previous icon stays on screen and its link
-				// is not what detectIconAds opens.
-				if (myIconImage[myIconAdNo] != null) myIconAd = myIconImage[myIconAdNo];
+				int iconAdNo = Random.Range(0, myTotalIcon);
+				// If the chosen slot has no image yet, the previous icon stays on screen with its
+				// link.
+				if (myIconImage[iconAdNo] != null)
+				{
+					myIconAd = myIconImage[iconAdNo];
+					myIconAdNo = iconAdNo;
+				}
 				myChangeIconAd = false;
 			}
 			

@@ -97,7 +97,7 @@ public class ApplicationLogin : MonoBehaviour
         yield return w;
         Debug.Log("Login success! getting data");
         // The WWW request has already completed after the yield above, so isDone is true on the
-        // first pass and the loop exits through one of the two breaks.
+        // first pass and the loop exits through one of its breaks.
         while (true)
         {
             
@@ -112,11 +112,19 @@ public class ApplicationLogin : MonoBehaviour
                 String newW = w.text.Replace("&", "&amp;");
                 Debug.Log("W.text: " + newW);
 
+                // A failed request leaves connection false and inited unset, so a later login
+                // tries again.
+                if (w.error != null)
+                {
+                    break;
+                }
+
                 // inited is static, so the reply is applied at most once per process even when
-                // startLogin runs again from another scene or object; later runs send the request
-                // but discard the answer.
+                // startLogin runs again from another scene or object; later runs send the request,
+                // mark the connection and discard the answer.
                 if (inited)
                 {
+                    connection = true;
                     break;
                 }
 

@@ -357,6 +357,7 @@ public class Game : MonoBehaviour {
 		myHPRegenDuration = 0;
 		myStaminaRegen = 0;
 		myStaminaRegenDuration = 0;
+		cancelItemEffect();
 		myTimeScale = 1;
 		myTimeUsed = 0;
 		

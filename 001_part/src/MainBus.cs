@@ -114,10 +114,10 @@ public class MainBus : Vehicle
 	void processResume ()
 	{
 		// Counts down the stop, then restores the cruise speed and the move animation once the
-		// timer passes below zero.
+		// timer reaches zero.
 		if ( myBusStopDuration > 0.0f ) {
 			myBusStopDuration -= Time.deltaTime;
-			if ( myBusStopDuration < 0.0f ) {
+			if ( myBusStopDuration <= 0.0f ) {
 				myMaxSpeed = myBusMaxSpeed;
 				myBusStopDuration = 0.0f;
 				

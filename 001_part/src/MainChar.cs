@@ -1025,7 +1025,8 @@ public class MainChar : MyGameObject
 	
 	public void resume() {
 		if(myAnim && myCurrAnimID != 0 && (TrackedReference)myAnim[ANIM_RES[myCurrAnimID-1].myAnimName] != null) {
-			myAnim[ANIM_RES[myCurrAnimID-1].myAnimName].speed = 1;
+			// A stunt plays at the speed updateAnimSpeed gave it, to match its shortened timer.
+			myAnim[ANIM_RES[myCurrAnimID-1].myAnimName].speed = myFreezeSpeedFlag ? myGame.myMoveSpeed / GlobalRes.FORWARD_SPEED : 1;
 		}
 	}
 	

@@ -107,6 +107,7 @@ public class UIDayClear : MyGameObject{
 		myStartFadeOut = false;
 		myStartClick = false;
 		myCurrScrollY = 0;
+		myScrollVelocity = 0;
 	}
 	
 	private void OnGUI () {	

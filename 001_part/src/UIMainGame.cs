@@ -127,11 +127,11 @@ public class UIMainGame : MyGameObject{
 			}
 		}
 		/// <summary>
-		/// Pays whatever myComboReward holds at the moment of the call.
+		/// Pays the reward that showBonusAnim took when this fly-off began.
 		/// </summary>
 		public void giveReward(){
-			myGame.myUser.changeCoin(myComboReward);
-			myGame.myCoinsCollectedToday += myComboReward;
+			myGame.myUser.changeCoin(myBonus);
+			myGame.myCoinsCollectedToday += myBonus;
 		}
 		public void showBonusAnim(){
 			if(myBonusFlag)
@@ -523,7 +523,7 @@ public class UIMainGame : MyGameObject{
 				GUI.DrawTexture(GlobalRes.scaleByPhone(new Rect(41, 19, 160, 20)), myGame.myUIInterface.imageBar0[0]);
 			else{
 				GUI.DrawTextureWithTexCoords(GlobalRes.scaleByPhone(new Rect(41, 19, 160f * myTargetHP /GlobalRes.INIT_HEALTH, 20)), myGame.myUIInterface.imageBar0[0], 
-					new Rect(0, 0, (float)myTargetHP/ (float)myGame.myUser.getMaxHealth(), 1));
+					new Rect(0, 0, (float)myTargetHP/ (float)GlobalRes.INIT_HEALTH, 1));
 			}
 			
 			for(int i=0;i< myGame.myUser.myHealthLevel;i++){

@@ -230,10 +230,14 @@ public class WorldPart : Item
                 {
                     Item item = this.myGame.myObstacleManager.addObstacle(num - 1, transform.position, (int)transform.eulerAngles.y, this.myWorldPartIndex);
                     // In incremental mode a refused obstacle stops this call without advancing the
-                    // counter, so it is tried again on the next tick.
+                    // counter, so it is tried again on the next tick; in bulk mode it is skipped.
                     if (item == null && partIndex != -2)
                     {
                         return;
+                    }
+                    if (item == null)
+                    {
+                        continue;
                     }
                     item.myHoldingObject = transform.gameObject;
                     this.myCurrAddingObstacle = i + 1;

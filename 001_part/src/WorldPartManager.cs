@@ -101,7 +101,7 @@ public class WorldPartManager : ObjectBaseManager
             if (WorldPartManager.WORLD_PART_RES[j].myTypeID == type || type == 0)
             {
                 num2 -= WorldPartManager.WORLD_PART_RES[j].myFreq + (this.myGame.myDay - 1) * GlobalRes.LEVEL_INC_WORLD_PART_CHANCE;
-                if (num2 <= 0)
+                if (num2 < 0)
                 {
                     return j;
                 }
